@@ -1,0 +1,8 @@
+namespace OwnIAPPlugin
+{
+    public enum ProductType
+    {
+        Consumable,
+        NonConsumable
+    }
+}
