@@ -39,7 +39,7 @@ int[] prices = new int[]{
 /// <summary>
 /// Item descriptions, in the same order as prices.
 /// </summary>
-string[] ketItem = new string[]{
+string[] descriptions = new string[]{
 	"This pot of gold will give you 1,000 extra gold!",
 	"Destroy a group of enemy with this dynamite.",
 	"Too many enemies? Use this amulet to summon Tako's meteor.",
@@ -255,7 +255,7 @@ void buyItem(GButton b) {
 	
 	// Detaches the yes/no container that TryBuy attached.
 	DialogManager.Instance.dialogEntry = null;
-	// itemToBuy indexes prices, ketItem, itemButton and inventoryLabels, and is cast to ShopItem,
+	// itemToBuy indexes prices, descriptions, itemButton and inventoryLabels, and is cast to ShopItem,
 	// so all of these must keep the same item order.
 	ShopItem item = (ShopItem)itemToBuy;
 	// The item is added only if UseCrystals succeeds.
@@ -280,7 +280,7 @@ void TryBuy(int idx) {
 	// Stored for the Yes handler, which buys whatever item was selected last.
 	itemToBuy = idx;
 	DialogManager.Instance.ShowStaticMessage("Merchant", 
-	                                         ketItem[idx], 11, false);
+	                                         descriptions[idx], 11, false);
 	DialogManager.Instance.dialogEntry = yesNo;
 }
 
